@@ -196,7 +196,7 @@ namespace n_level_handelling
 			}
 		}
 		public void watch_video(){
-
+			Advertisement.Show (zone);
 		}
 		public void skip(){
 			Application.LoadLevel (4);
