@@ -73,11 +73,15 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void reinforcements_come_when_three_soldiers_are_left () {
+	public void reinforcements_come_when_few_soldiers_are_left () {
 		run ("set SelectMode 1", "set SelectLevel 5", "load 2", "wait 0.1", "kill 2", "wait 0.1");
 		Assert.Null (GameObject.Find ("level5 soldier"));
 		run ("kill 1", "wait 0.1");
 		Assert.NotNull (GameObject.Find ("level5 soldier"));
+		run ("set SelectLevel 10", "load 2", "wait 0.1", "kill 3", "wait 0.1");
+		Assert.Null (GameObject.Find ("level10 soldier"));
+		run ("kill 1", "wait 0.1");
+		Assert.NotNull (GameObject.Find ("level10 soldier"));
 	}
 
 	[Fact]

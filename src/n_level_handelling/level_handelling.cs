@@ -177,6 +177,16 @@ namespace n_level_handelling
 					}
 				}
 			}
+			else if (i_level == 10) {
+				if (totSoldiers <= 6 && !l10_soldier_enable) 
+				{
+					l10_soldier_enable = true;
+					for (int i = 0; i < level10_soldiers.Length; i++) 
+					{
+						level10_soldiers [i].SetActive (true);
+					}
+				}
+			}
 			if (playUI.isTime) {
 				if (i_time >= 0) {
 					i_time = i_time - Time.deltaTime;
