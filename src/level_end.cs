@@ -10,7 +10,7 @@ public class level_end : MonoBehaviour {
 	public GameObject levelFail;
 	private int i_totTime;
 	private int i_totTruck;
-	private int i_totAnimals;
+	private int i_totSoldiers;
 	private int i_tot;
 	private int i_allCoins;
 	
@@ -23,11 +23,11 @@ public class level_end : MonoBehaviour {
 			unlock ();
 			i_allCoins = PlayerPrefs.GetInt ("TotalCoins");
 			i_totTime = PlayerPrefs.GetInt ("TotalTime")*10;
-			i_totAnimals = PlayerPrefs.GetInt ("TotalAnimal")*50;
+			i_totSoldiers = PlayerPrefs.GetInt ("TotalAnimal")*50;
 			i_totTruck = PlayerPrefs.GetInt ("TotalTruck")*100;
-			i_tot = i_totTime+i_totAnimals+i_totTruck;
+			i_tot = i_totTime+i_totSoldiers+i_totTruck;
 			GameObject.Find ("t_time").GetComponent<Text> ().text = "Time     : "+ i_totTime.ToString ("000");
-			GameObject.Find ("t_animals").GetComponent<Text> ().text = "Soldiers : "+ i_totAnimals.ToString ("000");
+			GameObject.Find ("t_animals").GetComponent<Text> ().text = "Soldiers : "+ i_totSoldiers.ToString ("000");
 			GameObject.Find ("t_truck").GetComponent<Text> ().text = "Truck    : "+ i_totTruck.ToString ("000");
 			GameObject.Find ("t_total").GetComponent<Text> ().text = "Total    : "+ i_tot.ToString ("000");
 			PlayerPrefs.SetInt ("TotalCoins", i_tot + i_allCoins);
